@@ -50,10 +50,15 @@ public class JobTests
     public void LightsMoveToTheirPointsBetweenTwoAndFiveSeconds()
     {
         var (manager, lights) = Scenes.Lights();
-        Scenes.Run(1.9f);
-        Assert.Equal("(0.00, 4.00, 0.00) (-4.00, -2.00, 0.00) (4.00, -2.00, 0.00)", string.Join(" ", lights.Select(l => l.transform.position)));
-        Scenes.Run(3.2f);
-        Assert.Equal("(0.00, -1.50, 0.00) (-1.30, 0.75, 0.00) (1.30, 0.75, 0.00)", string.Join(" ", lights.Select(l => l.transform.position)));
+        string RunFor(float seconds)
+        {
+            Scenes.Run(seconds);
+            return string.Join(" ", lights.Select(l => l.transform.position));
+        }
+        Assert.Equal("(0.00, 4.00, 0.00) (-4.00, -2.00, 0.00) (4.00, -2.00, 0.00)", RunFor(1.9f));
+        // Halfway from the start points at 3.5 s.
+        Assert.Equal("(0.00, 1.25, 0.00) (-2.65, -0.63, 0.00) (2.65, -0.63, 0.00)", RunFor(1.6f));
+        Assert.Equal("(0.00, -1.50, 0.00) (-1.30, 0.75, 0.00) (1.30, 0.75, 0.00)", RunFor(1.6f));
         Assert.False(manager);
     }
 
