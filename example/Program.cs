@@ -2,19 +2,19 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-// 1. Colour masks: only the red one lies in the confirm button's circle.
+// Colour masks: only the red one lies in the confirm button's circle.
 var puzzle = Scenes.Puzzle(1, 10, -10);
 puzzle.script.ConfirmResultl();
 GameObject reward = Engine.objects.Last();
 Console.WriteLine($"spawned {reward.name}; masks hidden: {puzzle.masks.All(m => !m.activeSelf)}; reload active: {puzzle.reload.activeSelf}; next page active: {puzzle.next.activeSelf}");
 
-// 2. The reward logs its clip length (2 s) and removes itself after it plus its delay (1 s).
+// The reward logs its clip length (2 s) and removes itself after it plus its delay (1 s).
 Scenes.Run(2.9f);
 Console.WriteLine($"{reward.name} still there at 2.9 s: {(bool)reward}");
 Scenes.Run(0.2f);
 Console.WriteLine($"{reward.name} gone at 3.1 s: {!reward}");
 
-// 3. Stage lights move to their fixed points between 2 s and 5 s.
+// Stage lights move to their fixed points between 2 s and 5 s.
 var (manager, lights) = Scenes.Lights();
 foreach (float seconds in new[] { 1f, 2.5f, 2.5f })
 {
@@ -23,7 +23,7 @@ foreach (float seconds in new[] { 1f, 2.5f, 2.5f })
 }
 Console.WriteLine($"light manager gone: {!manager}");
 
-// 4. Stage-light handle: press, drag, release, move on.
+// Stage-light handle: press, drag, release, move on.
 Transform canvas = Scenes.Canvas();
 Stagelight_Demo demo = Scenes.Handle(canvas);
 Move(400, 300);
@@ -40,7 +40,7 @@ void Move(float x, float y)
     Console.WriteLine($"mouse ({x}, {y}): handle {demo.transform.localPosition}, light {demo.light.transform.position}");
 }
 
-// 5. A quad filled between four points, rebuilt every frame.
+// A quad filled between four points, rebuilt every frame.
 var (quad, points) = Scenes.Quad(canvas);
 Engine.Step(0.02f);
 Console.WriteLine($"quad in fillColor: {quad.mesh.vertices.All(v => v.color.Equals(quad.fillColor))}, triangles {string.Join(",", quad.mesh.indices)}");
