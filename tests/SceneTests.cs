@@ -3,9 +3,9 @@ using UnityEngine;
 using Xunit;
 
 // One scene at a time: the tests of this class don't run in parallel.
-public class JobTests
+public class SceneTests
 {
-    public JobTests()
+    public SceneTests()
     {
         Engine.Reset();
     }
