@@ -38,8 +38,7 @@ public class Object01_Script : MonoBehaviour
         rInList = false;
         gInList = false;
         bInList = false;
-        List<Collider2D> _overlappingObjectsList = GetOverlappingObjects2D();
-        foreach (Collider2D collider in _overlappingObjectsList)
+        foreach (Collider2D collider in GetOverlappingObjects2D())
         {
             if (collider.gameObject.tag == "rMask")
             {
